@@ -71,7 +71,7 @@ namespace ReferenceTypeAttribute
         }
         public List<TestData> GetQutTestData<T>(T baseType)
         {
-            List<TestData> attribute = null;
+            List<TestData> attribute = new List<TestData>();
             Type objType = typeof(T);
             // Once any flags are passed, Instance and Public must be listed explicitly.
             // DeclaredOnly keeps inherited members such as ToString out of the scan.
@@ -80,7 +80,7 @@ namespace ReferenceTypeAttribute
                                                             BindingFlags.Public);
             foreach (MethodInfo methodInfo in methodInfos)
             {
-                attribute = methodInfo.GetCustomAttributes(typeof(TestData), false).Cast<TestData>().ToList();
+                attribute.AddRange(methodInfo.GetCustomAttributes(typeof(TestData), false).Cast<TestData>());
             }
             return attribute;
         }
