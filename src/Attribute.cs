@@ -87,19 +87,19 @@ namespace ReferenceTypeAttribute
     }
     public class ParamValue
     {
-        private int _frtParama;
-        private int _sndParam;
+        private int _firstParam;
+        private int _secondParam;
 
         public int FirstParam
         {
             get
             {
-                return _frtParama;
+                return _firstParam;
             }
 
             set
             {
-                _frtParama = value;
+                _firstParam = value;
             }
         }
 
@@ -107,12 +107,12 @@ namespace ReferenceTypeAttribute
         {
             get
             {
-                return _sndParam;
+                return _secondParam;
             }
 
             set
             {
-                _sndParam = value;
+                _secondParam = value;
             }
         }
     }
@@ -126,9 +126,9 @@ namespace ReferenceTypeAttribute
         [TestData("1stNegativeNo", 5, "{'FirstParam':-4,'SecondParam':9}")]
         [TestData("FailCase", -3, "{'FirstParam':-8,'SecondParam':4}")]
         [TestData("PositiveNo", 12, "{'FirstParam':10,'SecondParam':2}")]
-        public int AddNumber(int iParama, int iiParam)
+        public int AddNumber(int firstParam, int secondParam)
         {
-            return (iParama + iiParam);
+            return (firstParam + secondParam);
         }
     }
 
